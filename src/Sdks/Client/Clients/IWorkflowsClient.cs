@@ -1,0 +1,8 @@
+namespace Dravonix.Sdks.Client.Clients;
+
+/// <summary>
+/// Client for workflow operations.
+/// </summary>
+public interface IWorkflowsClient
+{
+}
