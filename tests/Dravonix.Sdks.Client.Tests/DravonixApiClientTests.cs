@@ -14,4 +14,16 @@ public class DravonixApiClientTests
         Assert.Throws<ArgumentException>(
             () => new DravonixApiClient(options, NullLogger<DravonixApiClient>.Instance));
     }
+
+    [Fact]
+    public async Task DisposeLeavesAnInjectedHttpClientUsable()
+    {
+        await using var server = await StandIn.StartAsync();
+        using var httpClient = new HttpClient();
+        var options = Options.Create(new DravonixApiClientOptions { BaseUrl = server.BaseUrl });
+
+        new DravonixApiClient(options, NullLogger<DravonixApiClient>.Instance, httpClient: httpClient).Dispose();
+
+        (await httpClient.GetAsync(server.BaseUrl + "/v1.0/workers")).EnsureSuccessStatusCode();
+    }
 }
