@@ -1,4 +1,5 @@
 using Dravonix.Common.Workers.Requests;
+using Microsoft.Extensions.DependencyInjection;
 
 namespace Dravonix.Sdks.Client.Tests;
 
@@ -44,5 +45,20 @@ public class WorkersClientTests
         await server.Api.Workers.UnregisterAsync("w1");
 
         Assert.Null(await server.Api.Workers.GetWorkerAsync("w1"));
+    }
+
+    [Fact]
+    public async Task WorkerIdStaysOneSegmentUnderABaseUrlWithATrailingSlash()
+    {
+        await using var server = await StandIn.StartAsync();
+        await using var services = StandIn.ClientServices(server.BaseUrl + "/");
+        var workers = services.GetRequiredService<IDravonixApiClient>().Workers;
+        await workers.RegisterAsync(new WorkerRegistrationRequest { WorkerId = "gpu", QueueName = "emails" });
+        await workers.RegisterAsync(new WorkerRegistrationRequest { WorkerId = "gpu#1", QueueName = "emails" });
+
+        await workers.UnregisterAsync("gpu#1");
+
+        Assert.NotNull(await workers.GetWorkerAsync("gpu"));
+        Assert.Null(await workers.GetWorkerAsync("gpu#1"));
     }
 }

@@ -1,10 +1,9 @@
 /*
- * Calls the worker endpoints over HTTP with JSON, unlike the gRPC job and process clients. Each
- * URL is built under BaseUrl + "/v1.0/workers". Every call runs inside a retry policy that handles
- * HttpRequestException. That exception comes from connection failures, from
+ * Calls the worker endpoints over HTTP with JSON, unlike the gRPC job and process clients. Each URL
+ * is built under BaseUrl, less a trailing slash, + "/v1.0/workers". Every call runs inside a retry
+ * policy that handles HttpRequestException. That exception comes from connection failures, from
  * EnsureSuccessStatusCode, and from GetFromJsonAsync on a non-success status. As a result, any
- * non-success response is retried as well, with one exception: GetWorkerAsync returns early on
- * 404.
+ * non-success response is retried as well, with one exception: GetWorkerAsync returns early on 404.
  */
 using System.Net;
 using System.Net.Http.Json;
@@ -42,7 +41,7 @@ public class WorkersClient : IWorkersClient
 
         _httpClient = httpClient;
         _logger = logger;
-        _baseUrl = options.BaseUrl + "/v1.0/workers";
+        _baseUrl = options.BaseUrl.TrimEnd('/') + "/v1.0/workers";
         // The back-off formula matches the gRPC clients. JSON deserialization errors are not
         // HttpRequestException, so they are not retried.
         _retryPolicy = Policy
@@ -94,9 +93,9 @@ public class WorkersClient : IWorkersClient
         {
             _logger.LogInformation("Unregistering worker {WorkerId}", workerId);
 
-            // The worker ID is appended directly as the last path segment.
+            // The worker ID is escaped into the last path segment, so "gpu#1" cannot address "gpu".
             var response = await _httpClient.DeleteAsync(
-                _baseUrl + "/" + workerId,
+                _baseUrl + "/" + Uri.EscapeDataString(workerId),
                 cancellationToken);
 
             response.EnsureSuccessStatusCode();
@@ -120,7 +119,7 @@ public class WorkersClient : IWorkersClient
             // Posts with no content, so the request body is empty and the worker ID in the path is
             // the only data sent.
             var response = await _httpClient.PostAsync(
-                _baseUrl + "/" + workerId + "/heartbeat",
+                _baseUrl + "/" + Uri.EscapeDataString(workerId) + "/heartbeat",
                 content: null,
                 cancellationToken);
 
@@ -173,7 +172,7 @@ public class WorkersClient : IWorkersClient
             _logger.LogDebug("Getting worker information for {WorkerId}", workerId);
 
             var response = await _httpClient.GetAsync(
-                _baseUrl + "/" + workerId,
+                _baseUrl + "/" + Uri.EscapeDataString(workerId),
                 cancellationToken);
 
             // Checked before EnsureSuccessStatusCode, so a 404 returns null at once instead of
