@@ -55,4 +55,13 @@ public class DravonixMessagingMapperTests
 
         Assert.Equal(0, attempt);
     }
+
+    [Fact]
+    public void RetryHeadersReadAsAbsentWhenTheMessageHasNoHeaders()
+    {
+        var message = new DravonixConsumedMessage("e1", "orders.retry", "{}", 1, false, null);
+
+        Assert.Equal(0, DravonixMessagingMapper.RetryAttempt(message));
+        Assert.Null(DravonixMessagingMapper.RetryTopic(message));
+    }
 }

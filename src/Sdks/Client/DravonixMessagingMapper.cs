@@ -224,9 +224,9 @@ public static class DravonixMessagingMapper
     /// <summary>Extrae el <c>retry_attempt</c> de un mensaje consumido desde el rail de Retries (0 si no está presente).</summary>
     public static int RetryAttempt(DravonixConsumedMessage message)
     {
-        // A missing header or one that is not a valid integer yields 0, so a message that never
-        // went through ToRetryMessage reads as attempt 0.
-        return message.Headers.TryGetValue(RetryAttemptHeader, out var value) && int.TryParse(value, out var attempt)
+        // Missing headers, a missing header or one that is not a valid integer yield 0, so a
+        // message that never went through ToRetryMessage reads as attempt 0.
+        return message.Headers is not null && message.Headers.TryGetValue(RetryAttemptHeader, out var value) && int.TryParse(value, out var attempt)
             ? attempt
             : 0;
     }
@@ -234,6 +234,6 @@ public static class DravonixMessagingMapper
     /// <summary>Extrae el <c>retry_topic</c> (topic original del negocio) de un mensaje del rail de Retries, o <c>null</c> si no está presente.</summary>
     public static string? RetryTopic(DravonixConsumedMessage message)
     {
-        return message.Headers.TryGetValue(RetryTopicHeader, out var value) ? value : (string?)null;
+        return message.Headers is not null && message.Headers.TryGetValue(RetryTopicHeader, out var value) ? value : (string?)null;
     }
 }
