@@ -25,7 +25,7 @@ public class DravonixApiClient : IDravonixApiClient, IDisposable
     private readonly GrpcChannel _channel;
     private readonly ILogger<DravonixApiClient> _logger;
     private bool _disposed;
-    private readonly System.Net.Http.HttpClient _httpClient;
+    private readonly HttpClient _httpClient;
     /// <summary>
     /// This is true only when the constructor created the HttpClient itself, so a caller-supplied
     /// client is never disposed by this class.
@@ -41,16 +41,16 @@ public class DravonixApiClient : IDravonixApiClient, IDisposable
         IOptions<DravonixApiClientOptions> options,
         ILogger<DravonixApiClient> logger,
         ILoggerFactory? loggerFactory = null,
-        System.Net.Http.HttpClient? httpClient = null)
+        HttpClient? httpClient = null)
     {
         ArgumentNullException.ThrowIfNull(options);
         ArgumentNullException.ThrowIfNull(logger);
 
         _logger = logger;
-        DravonixApiClientOptions o = options.Value;
-        if (string.IsNullOrWhiteSpace(o.BaseUrl))
+        DravonixApiClientOptions clientOptions = options.Value;
+        if (string.IsNullOrWhiteSpace(clientOptions.BaseUrl))
         {
-            throw new ArgumentException("BaseUrl must be configured", nameof(o.BaseUrl));
+            throw new ArgumentException("BaseUrl must be configured", nameof(clientOptions.BaseUrl));
         }
 
         // Both limits are 100 MiB (100 * 1024 * 1024 = 104,857,600 bytes) and apply to every call
@@ -61,7 +61,7 @@ public class DravonixApiClient : IDravonixApiClient, IDisposable
             MaxSendMessageSize = 100 * 1024 * 1024,
         };
 
-        _channel = GrpcChannel.ForAddress(o.BaseUrl, channelOptions);
+        _channel = GrpcChannel.ForAddress(clientOptions.BaseUrl, channelOptions);
         
         if (httpClient != null)
         {
@@ -70,26 +70,26 @@ public class DravonixApiClient : IDravonixApiClient, IDisposable
         }
         else
         {
-            _httpClient = new System.Net.Http.HttpClient
+            _httpClient = new HttpClient
             {
-                BaseAddress = new Uri(o.BaseUrl),
+                BaseAddress = new Uri(clientOptions.BaseUrl),
             };
             _ownsHttpClient = true;
         }
 
         // When a factory is given, each sub-client gets a logger named after its own type; without
         // one, all four share the DravonixApiClient logger.
-        ILogger jc = loggerFactory?.CreateLogger(typeof(JobsClient).FullName ?? "JobsClient") ?? logger;
-        ILogger wc = loggerFactory?.CreateLogger(typeof(WorkflowsClient).FullName ?? "WorkflowsClient") ?? logger;
-        ILogger pc = loggerFactory?.CreateLogger(typeof(ProcessesClient).FullName ?? "ProcessesClient") ?? logger;
-        ILogger wkc = loggerFactory?.CreateLogger(typeof(WorkersClient).FullName ?? "WorkersClient") ?? logger;
+        ILogger jobsLogger = loggerFactory?.CreateLogger(typeof(JobsClient).FullName ?? "JobsClient") ?? logger;
+        ILogger workflowsLogger = loggerFactory?.CreateLogger(typeof(WorkflowsClient).FullName ?? "WorkflowsClient") ?? logger;
+        ILogger processesLogger = loggerFactory?.CreateLogger(typeof(ProcessesClient).FullName ?? "ProcessesClient") ?? logger;
+        ILogger workersLogger = loggerFactory?.CreateLogger(typeof(WorkersClient).FullName ?? "WorkersClient") ?? logger;
 
-        Jobs = new JobsClient(_channel, o, jc);
-        Workflows = new WorkflowsClient(_channel, o, wc);
-        Processes = new ProcessesClient(_channel, o, pc);
-        Workers = new WorkersClient(_httpClient, o, wkc);
+        Jobs = new JobsClient(_channel, clientOptions, jobsLogger);
+        Workflows = new WorkflowsClient(_channel, clientOptions, workflowsLogger);
+        Processes = new ProcessesClient(_channel, clientOptions, processesLogger);
+        Workers = new WorkersClient(_httpClient, clientOptions, workersLogger);
 
-        _logger.LogInformation("Dravonix API client initialized with base URL: {BaseUrl}", o.BaseUrl);
+        _logger.LogInformation("Dravonix API client initialized with base URL: {BaseUrl}", clientOptions.BaseUrl);
     }
     public void Dispose()
     {
