@@ -234,6 +234,6 @@ public static class DravonixMessagingMapper
     /// <summary>Extrae el <c>retry_topic</c> (topic original del negocio) de un mensaje del rail de Retries, o <c>null</c> si no está presente.</summary>
     public static string? RetryTopic(DravonixConsumedMessage message)
     {
-        return message.Headers is not null && message.Headers.TryGetValue(RetryTopicHeader, out var value) ? value : (string?)null;
+        return message.Headers is not null && message.Headers.TryGetValue(RetryTopicHeader, out var value) ? value : null;
     }
 }
