@@ -41,7 +41,7 @@ public static class DravonixApiClientExtensions
         {
             // The client gets its own new options object filled by the same delegate, so the
             // delegate must give the same result each time it runs.
-            var options = Microsoft.Extensions.Options.Options.Create(new DravonixApiClientOptions());
+            var options = Options.Create(new DravonixApiClientOptions());
             configureOptions(options.Value);
             var logger = sp.GetRequiredService<ILogger<DravonixApiClient>>();
             var loggerFactory = sp.GetRequiredService<ILoggerFactory>();
