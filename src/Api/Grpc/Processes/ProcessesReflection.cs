@@ -28,8 +28,8 @@ namespace Dravonix.Api.Grpc.Processes {
       get { return descriptor; }
     }
     /// <summary>
-    /// In the code shown, this field is written only by the static constructor and is then returned
-    /// unchanged by Descriptor.
+    /// This field is written only by the static constructor and is then returned unchanged by
+    /// Descriptor.
     /// </summary>
     private static pbr::FileDescriptor descriptor;
 
